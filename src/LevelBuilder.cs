@@ -1,0 +1,37 @@
+using UnityEngine;
+using SimpleJSON;
+
+public class LevelBuilder : MonoBehaviour
+{
+    [SerializeField]
+    private TextAsset levelData;
+    private Level[] levels = new Level[100];
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // One level per line; line index is the level number. More than 100 lines overflow the
+        // fixed array.
+        string[] str = levelData.text.Split('\n');
+        for (int x = 0; x < str.Length; x++)
+        {
+            levels[x] = JsonUtility.FromJson<Level>(str[x]);
+        }
+    }
+
+    public bool LevelExists(int level)
+    {
+        // Throws for a level number outside 0 to 99 rather than returning false.
+        return !(levels[level] == null);
+    }
+
+    public Level GetLevel(int level)
+    {
+        return levels[level];
+    }
+
+    private Level[] GetLevels()
+    {
+        return this.levels;
+    }
+}
