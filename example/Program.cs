@@ -65,6 +65,8 @@ public static class Program
     {
         GameObject point = new GameObject("point", "Untagged", true);
         point.AddComponent<BoundBox>();
+        GameObject block = Prefab("block", "Block");
+        GameObject enemy = Prefab("enemy", "Enemy");
         GameObject objective = Prefab("objective", "Finish");
         objective.AddComponent<ObjectiveScript>();
         GameObject map = new GameObject("Map");
@@ -72,8 +74,8 @@ public static class Program
         {
             Serialize(script, "gridSize", 5);
             Serialize(script, "point", point);
-            Serialize(script, "block", Prefab("block", "Block"));
-            Serialize(script, "enemy", Prefab("enemy", "Enemy"));
+            Serialize(script, "block", block);
+            Serialize(script, "enemy", enemy);
             Serialize(script, "objective", objective);
         }
 
