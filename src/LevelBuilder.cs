@@ -21,8 +21,8 @@ public class LevelBuilder : MonoBehaviour
 
     public bool LevelExists(int level)
     {
-        // Throws for a level number outside 0 to 99 rather than returning false.
-        return !(levels[level] == null);
+        // No level is held past the end of the array.
+        return level < levels.Length && !(levels[level] == null);
     }
 
     public Level GetLevel(int level)

@@ -41,9 +41,8 @@ public class MapScript : MonoBehaviour
     {
         Level lvl = levelBuilder.GetLevel(level);
         gridSize = lvl.gridSize;
-        // Sized gridSize squared, but GenerateGrid only writes index x, so only the first gridSize
-        // slots get filled.
-        points = new GameObject[gridSize * gridSize];
+        // One slot for each point of the cube.
+        points = new GameObject[gridSize * gridSize * gridSize];
         GenerateGrid();
 
         // Block lines go first, so blocks, goals and enemies that land on a blocked cell are
@@ -176,9 +175,10 @@ public class MapScript : MonoBehaviour
                 for (int z = 0; z < gridSize; z++)
                 {
                     Vector3 pos = GetRelativeMapPosition(new Vector3((float)x, (float)y, (float)z));
-                    points[x] = Instantiate(point, pos, Quaternion.identity);
-                    points[x].transform.SetParent(gameObject.transform);
-                    points[x].GetComponent<BoundBox>().lineColor = lineColor;
+                    int index = (x * gridSize + y) * gridSize + z;
+                    points[index] = Instantiate(point, pos, Quaternion.identity);
+                    points[index].transform.SetParent(gameObject.transform);
+                    points[index].GetComponent<BoundBox>().lineColor = lineColor;
                 }
             }
         }

@@ -37,20 +37,20 @@ public class RandomMapScript : MapScript
 
         // Items are added before the grid is built and the map moved, so overlap checks use the
         // old map position.
-        points = new GameObject[randomGridSize * randomGridSize];
+        points = new GameObject[randomGridSize * randomGridSize * randomGridSize];
         GenerateGrid();
     }
 
     private void AddRandomEnemies()
     {
         int x = 0;
-        // The bound is redrawn on every check and x never changes, so the loop ends only when a
-        // draw of 0 or below x comes up.
+        // The bound is redrawn on every check, so fewer than numberOfEnemies enemies are added.
         while (x < Random.Range(0, numberOfEnemies))
         {
             Vector3 floatPos = new Vector3(Random.Range(1, randomGridSize), Random.Range(1, randomGridSize), Random.Range(1, randomGridSize));
 
             AddItem(enemy, floatPos);
+            x++;
         }
     }
 
