@@ -136,7 +136,7 @@ public class MapScript : MonoBehaviour
         {
             return true;
         }
-        if (position > (float)gridSize - 1)
+        if (position > gridSize - 1)
         {
             return true;
         }
@@ -164,8 +164,6 @@ public class MapScript : MonoBehaviour
 
     protected void GenerateGrid()
     {
-        Vector3 mapPos = this.GetComponent<Transform>().position;
-
         for (int x = 0; x < gridSize; x++)
         {
             // One colour per x slice, shared by every point in that slice.
@@ -174,7 +172,7 @@ public class MapScript : MonoBehaviour
             {
                 for (int z = 0; z < gridSize; z++)
                 {
-                    Vector3 pos = GetRelativeMapPosition(new Vector3((float)x, (float)y, (float)z));
+                    Vector3 pos = GetRelativeMapPosition(new Vector3(x, y, z));
                     int index = (x * gridSize + y) * gridSize + z;
                     points[index] = Instantiate(point, pos, Quaternion.identity);
                     points[index].transform.SetParent(gameObject.transform);
