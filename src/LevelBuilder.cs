@@ -12,10 +12,10 @@ public class LevelBuilder : MonoBehaviour
     {
         // One level per line; line index is the level number. More than 100 lines overflow the
         // fixed array.
-        string[] str = levelData.text.Split('\n');
-        for (int x = 0; x < str.Length; x++)
+        string[] lines = levelData.text.Split('\n');
+        for (int x = 0; x < lines.Length; x++)
         {
-            levels[x] = JsonUtility.FromJson<Level>(str[x]);
+            levels[x] = JsonUtility.FromJson<Level>(lines[x]);
         }
     }
 
