@@ -73,14 +73,14 @@ public class MapScript : MonoBehaviour
 
     public bool MapPositionOverlapsWithTags(Vector3 position, string[] tags)
     {
-        Collider[] collider = MapPositionOverlap(position);
-        if (collider.Length > 0)
+        Collider[] colliders = MapPositionOverlap(position);
+        if (colliders.Length > 0)
         {
-            for (int x = 0; x < collider.Length; x++)
+            for (int x = 0; x < colliders.Length; x++)
             {
                 for (int y = 0; y < tags.Length; y++)
                 {
-                    if (collider[x].gameObject.CompareTag(tags[y]))
+                    if (colliders[x].gameObject.CompareTag(tags[y]))
                     {
                         return true;
                     }

@@ -72,13 +72,13 @@ public class PlayerScript : MonoBehaviour
     /// Both tags are checked independently, so one collider tagged either way triggers only its own
     /// result.
     /// </summary>
-    private void OnTriggerEnter(Collider collision)
+    private void OnTriggerEnter(Collider other)
     {
-        if (collision.gameObject.CompareTag("Finish"))
+        if (other.gameObject.CompareTag("Finish"))
         {
             gameManager.LevelComplete();
         }
-        if (collision.gameObject.CompareTag("Enemy"))
+        if (other.gameObject.CompareTag("Enemy"))
         {
             gameManager.YouDied();
         }
